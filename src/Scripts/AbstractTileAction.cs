@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[RequireComponent (typeof(Tile))]
+public abstract class AbstractTileAction : MonoBehaviour 
+{
+    public abstract void Execute ();
+}

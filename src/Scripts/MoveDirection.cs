@@ -1,0 +1,9 @@
+public enum MoveDirection
+{
+    N,
+    NE,
+    NW,
+    S,
+    SE,
+    SW
+}

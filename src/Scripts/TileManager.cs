@@ -63,6 +63,8 @@ public class TileManager : MonoBehaviour
                       existingTile.transform.rotation) as Tile;
 
             newTile.inverted = existingTile.inverted;
+            newTile.coordinates = existingTile.coordinates;
+            newTile.transform.SetParent (existingTile.transform.parent);
             
             tiles[existingTile.coordinates.y][existingTile.coordinates.x] = newTile;
             Debug.Log ("destroying tile: " + existingTile.ToString ());

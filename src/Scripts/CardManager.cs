@@ -56,7 +56,9 @@ public class CardManager : MonoBehaviour
         }
 
 
-        for (int i = 0; i < playerDeck.Count + playerDiscard.Count; i++)
+        //invalid cards wait aside until the search ends, so that refilling the deck does not draw them again
+        var invalidCards = new List<Card> ();
+        for (int i = 0; i < playerDeck.Count + playerDiscard.Count + invalidCards.Count; i++)
         {
 
             var cardIndex = Random.Range (0, playerDeck.Count);
@@ -64,7 +66,10 @@ public class CardManager : MonoBehaviour
             playerDeck.RemoveAt (cardIndex);
 
             if (card.IsValid () )
+            {
+                playerDiscard.AddRange (invalidCards);
                 return card;
+            }
 
             if (playerDeck.Count == 0)
             {
@@ -72,9 +77,10 @@ public class CardManager : MonoBehaviour
                 playerDiscard.Clear ();
             }
 
-            playerDiscard.Add (card);
+            invalidCards.Add (card);
         }
 
+        playerDiscard.AddRange (invalidCards);
         return null;
 
 

@@ -45,10 +45,10 @@ public class MapBuilder : MonoBehaviour
         levels.Push (new GameObject ("Level " + (levels.Count + 1)));
         
         
-        var herox = Mathf.FloorToInt (mapSize * 2 / 3);
-        var heroy = Mathf.FloorToInt (((herox + 1) * 2 - 1) / 2);
+        var heroRow = Mathf.FloorToInt (mapSize * 2 / 3);
+        var heroColumn = Mathf.FloorToInt (((heroRow + 1) * 2 - 1) / 2);
         
-        tileManager.centre = new Vector2Int (heroy, herox);
+        tileManager.centre = new Vector2Int (heroColumn, heroRow);
         
         //initialize the 2d list
         tileManager.tiles = new List<List<Tile>> ();
@@ -66,7 +66,7 @@ public class MapBuilder : MonoBehaviour
                 DEBUG_tilecount++;
 
                 Tile newTile;
-                if (i == herox && j == heroy)
+                if (i == heroRow && j == heroColumn)
                 {
                     newTile = tileManager.tileSet.initialTile;
                 }

@@ -76,7 +76,7 @@ public class MapBuilder : MonoBehaviour
                     newTile = tileManager.tileSet.tiles[tileIndex];
                 }
 
-                var newTileObject = Instantiate (newTile) as Tile;
+                var newTileObject = Instantiate (newTile);
                 newTileObject.transform.SetParent (levels.Peek ().transform);
                 
                 tileManager.tiles[i].Add (newTileObject);

@@ -22,7 +22,7 @@ public class PlayerManager : MonoBehaviour
 
         if (playerMarker == null)
         {
-            playerMarker = Instantiate (markerPrefab) as PlayerMarker;
+            playerMarker = Instantiate (markerPrefab);
             playerMarker.transform.SetParent (this.transform);
         }
         

@@ -57,17 +57,17 @@ public class Tile : MonoBehaviour
         var tileBasebodyPrefab = visited ? tileManager.tileSet.tilePlainVisitedModel : category.tileBaseModel;
 
 
-        var tileBase = Instantiate (tileBasebodyPrefab, transform.position, transform.rotation) as Rigidbody;
+        var tileBase = Instantiate (tileBasebodyPrefab, transform.position, transform.rotation);
         tileBase.transform.SetParent (this.transform);
         
 
         if (!visited && tileTopModel != null && tileManager.tileSet.iconHolder != null)
         {
 
-            var tileIcon =  Instantiate (tileManager.tileSet.iconHolder, transform.position, Quaternion.Euler(new Vector3(0, 180, 270)) ) as MeshRenderer;
+            var tileIcon =  Instantiate (tileManager.tileSet.iconHolder, transform.position, Quaternion.Euler(new Vector3(0, 180, 270)) );
             tileIcon.transform.SetParent (this.transform);
 
-            var tileTopBody = Instantiate (tileTopModel, tileIcon.transform.position, tileIcon.transform.rotation) as MeshRenderer;
+            var tileTopBody = Instantiate (tileTopModel, tileIcon.transform.position, tileIcon.transform.rotation);
             tileTopBody.transform.SetParent (this.transform);
         }
     }

@@ -151,7 +151,7 @@ public class UIManager : MonoBehaviour
         for (int i = 0; i < allCards.Count; i++)
         {
             
-            var cardPanel = Instantiate (cardUISmall) as RectTransform;
+            var cardPanel = Instantiate (cardUISmall);
     
             cardPanel.SetParent (cardUIContainer.transform, false);
             

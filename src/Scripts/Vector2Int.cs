@@ -12,20 +12,20 @@ public class Vector2Int
         this.vector = vector;
     }
 
-    public Vector2Int (int x, int y) : this (new Vector2 ((float)x, (float)y))
+    public Vector2Int (int x, int y) : this (new Vector2 (x, y))
     {
     }
 
     public int x
     {
         get { return (int)vector.x; }
-        set { vector = new Vector2 ((float)value, (float)vector.y); }
+        set { vector = new Vector2 (value, vector.y); }
     }
 
     public int y
     {
         get { return (int)vector.y; }
-        set { vector = new Vector2 ((float)vector.x, (float)value); }
+        set { vector = new Vector2 (vector.x, value); }
     }
 
 
